@@ -68,6 +68,7 @@ namespace Brivodex.Activation.ClientUtils
 
 				confirmationResponse response;
 
+				using (Settings.Default.DisableHostnameValidation ? new ActivationServiceCertificateValidationScope(serviceAddress) : null)
 				using (MYOB_BizTalk_CollabServices_Orchestrations_Activate_CloudConfirmationRequestPortClient client =
 					new MYOB_BizTalk_CollabServices_Orchestrations_Activate_CloudConfirmationRequestPortClient(binding, endpointAddress))
 				{
