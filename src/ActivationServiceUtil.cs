@@ -86,7 +86,17 @@ namespace Brivodex.Activation.ClientUtils
 						property.Headers["x-myobapi-requestid"] = correlationId;
 						OperationContext.Current.OutgoingMessageProperties[HttpRequestMessageProperty.Name] = property;
 
-						response = client.confirmation(confirmationRequest);
+						try
+						{
+							response = client.confirmation(confirmationRequest);
+						}
+						catch
+						{
+							// A faulted channel throws on close: abort it so that disposing the
+							// client does not replace this error with the close failure.
+							client.Abort();
+							throw;
+						}
 					}
 				}
 
