@@ -44,7 +44,7 @@ namespace Brivodex.Activation.ClientUtils
 		{
 			// Only the scheme prefix is checked, case-insensitively; a null ServiceAddress throws
 			// here.
-			get { return ServiceAddress.ToLower().StartsWith("https") ? true : false; }
+			get { return ServiceAddress.ToLower().StartsWith("https"); }
 		}
 	}
 }
