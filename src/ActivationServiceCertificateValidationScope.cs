@@ -1,5 +1,6 @@
 using System;
 using System.Net;
+using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using System.Text.RegularExpressions;
 
@@ -11,7 +12,7 @@ namespace Brivodex.Activation.ClientUtils
 	/// </summary>
 	internal class ActivationServiceCertificateValidationScope : IDisposable
 	{
-		private readonly System.Net.Security.RemoteCertificateValidationCallback _remoteCertificateValidationCallback;
+		private readonly RemoteCertificateValidationCallback _remoteCertificateValidationCallback;
 		private readonly string _serviceAddress;
 
 		internal ActivationServiceCertificateValidationScope(string serviceAddress)
@@ -28,12 +29,12 @@ namespace Brivodex.Activation.ClientUtils
 				-= _remoteCertificateValidationCallback;
 		}
 
-		private bool RemoteCertificateValidate(object sender, X509Certificate cert, System.Security.Cryptography.X509Certificates.X509Chain chain,
-			System.Net.Security.SslPolicyErrors errors)
+		private bool RemoteCertificateValidate(object sender, X509Certificate cert, X509Chain chain,
+			SslPolicyErrors errors)
 		{
 			// A host name mismatch is the only SSL policy error tolerated; the host is then
 			// compared with the subject CN below.
-			if ((errors & ~System.Net.Security.SslPolicyErrors.RemoteCertificateNameMismatch) != System.Net.Security.SslPolicyErrors.None)
+			if ((errors & ~SslPolicyErrors.RemoteCertificateNameMismatch) != SslPolicyErrors.None)
 			{
 				return false;
 			}
