@@ -8,15 +8,8 @@ namespace Brivodex.Activation.ClientUtils
 {
 	[GeneratedCode("System.ServiceModel", "4.0.0.0")]
 	[DebuggerStepThrough]
-	internal class
-		MYOB_BizTalk_CollabServices_Orchestrations_Activate_CloudConfirmationRequestPortClient
-		:
-		ClientBase
-		<
-			MYOB.Activation.API.Confirmation.
-			MYOB_BizTalk_CollabServices_Orchestrations_Activate_CloudConfirmationRequestPort
-		>,
-		MYOB.Activation.API.Confirmation.
+	internal class MYOB_BizTalk_CollabServices_Orchestrations_Activate_CloudConfirmationRequestPortClient
+		: ClientBase<MYOB_BizTalk_CollabServices_Orchestrations_Activate_CloudConfirmationRequestPort>,
 		MYOB_BizTalk_CollabServices_Orchestrations_Activate_CloudConfirmationRequestPort
 	{
 
